@@ -14,13 +14,12 @@ public static class TranslateStub
         ["你好"] = "hello", ["世界"] = "world", ["朋友"] = "friend", ["谢谢"] = "thank you"
     };
 
-    public static HttpListener Start(int port)
+    public static void Start(int port)
     {
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://+:" + port + "/");
         listener.Start();
         Task.Run(async () => { while (true) Answer(await listener.GetContextAsync()); });
-        return listener;
     }
 
     static void Answer(HttpListenerContext context)
