@@ -24,9 +24,9 @@ namespace GoogleTranslateLib
             string result;
             try
             {
-                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-                Stream receiveStream = webResponse.GetResponseStream();
-                StreamReader sr = new StreamReader(receiveStream, Encoding.GetEncoding("UTF-8"));
+                using HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
+                using Stream receiveStream = webResponse.GetResponseStream();
+                using StreamReader sr = new StreamReader(receiveStream, Encoding.GetEncoding("UTF-8"));
                 result = sr.ReadToEnd();
             }
             catch (Exception)
