@@ -17,15 +17,11 @@ namespace OAuthBase
         public static Dictionary<string, string> result2dict(string result)
         {
             Dictionary<string, string> dict = new Dictionary<string, string>();
+            foreach (string pair in result.Split('&'))
             {
-                string one = result;
-                string[] two;
-                foreach (string four in two = one.Split('&'))
-                {
-                    // Each pair must hold an "="; a pair without one throws, and a repeated name
-                    // throws on Add.
-                    dict.Add(four.Split('=')[0], four.Split('=')[1]);
-                }
+                // Each pair must hold an "="; a pair without one throws, and a repeated name
+                // throws on Add.
+                dict.Add(pair.Split('=')[0], pair.Split('=')[1]);
             }
             return dict;
         }
