@@ -28,12 +28,12 @@ namespace OAuthBase
 
         public static string dict2result(Dictionary<string, string> dict)
         {
-            List<string> result = dict.Keys.ToList();
+            List<string> keys = dict.Keys.ToList();
             // Keys are sorted so the signed base string has a fixed parameter order; values are
             // not encoded here, so callers pass encoded values.
-            result.Sort();
+            keys.Sort();
             StringBuilder sb = new StringBuilder();
-            foreach (string s in result)
+            foreach (string s in keys)
             {
                 sb.Append("&" + s + "=" + dict[s]);
             }
@@ -44,10 +44,10 @@ namespace OAuthBase
 
         public static string dict2headstring(Dictionary<string,string> dict)
         {
-            List<string> result = dict.Keys.ToList();
-            result.Sort();
+            List<string> keys = dict.Keys.ToList();
+            keys.Sort();
             StringBuilder sb = new StringBuilder();
-            foreach (string s in result)
+            foreach (string s in keys)
             {
                 // Values are wrapped in quotes and pairs joined by commas, as in an Authorization
                 // header; an empty dictionary throws at Remove.
