@@ -81,10 +81,10 @@ namespace OAuthBase
         public static Dictionary<string, string> request_params(string consumer_key, string consumer_secret, string oauth_token, string oauth_secret, string request_url, string method, string postData, string verifier)
         {
             //随机码
-            Random ro = new System.Random();
+            Random random = new Random();
             // The nonce is a decimal number from 123400 up to 9999998, since the upper bound of
             // Next is exclusive.
-            string oauth_nonce = ro.Next(123400, 9999999).ToString();
+            string oauth_nonce = random.Next(123400, 9999999).ToString();
 
             //时间戳
             var Time = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
