@@ -125,7 +125,7 @@ namespace OAuthBase
                 param.Add("oauth_verifier", verifier);
             }
 
-            string afterEncryptStr = to_base_string(method, request_url, param);
+            string baseString = to_base_string(method, request_url, param);
 
             //对待加密区进行数据加密，用来产生signature
 
@@ -136,9 +136,9 @@ namespace OAuthBase
             // The key is "consumer_secret&token_secret" with both parts encoded; an empty token
             // secret still leaves the trailing "&".
             hmac.Key = Encoding.ASCII.GetBytes(Utility.UrlEncode(consumer_secret) + "&" + Utility.UrlEncode(oauth_secret));
-            byte[] buffer = Encoding.UTF8.GetBytes(afterEncryptStr);
-            byte[] buffer2 = hmac.ComputeHash(buffer);
-            string EncryptResult = Convert.ToBase64String(buffer2);
+            byte[] buffer = Encoding.UTF8.GetBytes(baseString);
+            byte[] hash = hmac.ComputeHash(buffer);
+            string EncryptResult = Convert.ToBase64String(hash);
 
             // The signature is added after signing, so it is never part of its own base string; it
             // is stored already encoded.
